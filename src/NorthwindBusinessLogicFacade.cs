@@ -181,7 +181,7 @@ namespace Northwind
       else 
       { 
         dsOrdersOrderDetails ds = (dsOrdersOrderDetails)_cache["dsOrdersOrderDetails"]; 
-        return(ds.Tables[1].Rows.Count); 
+        return(ds.Tables[0].Rows.Count); 
       } 
     }
 

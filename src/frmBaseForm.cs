@@ -149,6 +149,7 @@ namespace Northwind
 			this.tbToolBar.ShowToolTips = true;
 			this.tbToolBar.Size = new System.Drawing.Size(542, 28);
 			this.tbToolBar.TabIndex = 0;
+			this.tbToolBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.tbToolBar_ButtonClick);
 			// 
 			// tbbOpen
 			// 
@@ -232,6 +233,19 @@ namespace Northwind
 		private void miFClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
+		}
+
+		// The toolbar's Open and New do what the File menu's Open and New do in the derived form.
+		private void tbToolBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+		{
+			if (e.Button == tbbOpen)
+			{
+				miFOpen.PerformClick();
+			}
+			else if (e.Button == tbbNew)
+			{
+				miFNew.PerformClick();
+			}
 		}
 		protected void SetStatusText()
 		{

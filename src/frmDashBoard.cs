@@ -1,4 +1,5 @@
 using System;
+using Microsoft.ApplicationBlocks.SmartClient.Offline;
 
 namespace Northwind
 {
@@ -155,7 +156,9 @@ namespace Northwind
 																		  this.lblIn,
 																		  this.lblCustomers,
 																		  this.lblOrders});
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+			// Without a border style Mono draws no caption on the docked MDI child, as Windows does for a
+			// form with neither ControlBox nor Text; with one, the caption covers the dashboard.
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "frmDashBoard";
