@@ -538,6 +538,8 @@ namespace Northwind
         BinaryReader reader = new BinaryReader(settingsFile);
         this.Size = new Size(reader.ReadInt32(), reader.ReadInt32());
         this.Location = new Point(reader.ReadInt32(), reader.ReadInt32());
+        // Mono places the window by its StartPosition after Load; keep the place just read.
+        this.StartPosition = FormStartPosition.Manual;
         if (settingsFile != null)
           settingsFile.Close();
         if (isoStorageFile != null)

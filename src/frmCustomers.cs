@@ -191,7 +191,8 @@ namespace Northwind
 		#endregion
 
 		/// <summary>
-		/// Shows the first customer of the dataset; each text box is bound to the column its name ends with.
+		/// Shows the first customer of the dataset; each text box is bound to the column its name ends with
+		/// and writes to it as it changes.
 		/// </summary>
 		public void Initialize(dsCustomers customers)
 		{
@@ -201,7 +202,7 @@ namespace Northwind
 				if (control is TextBox)
 				{
 					control.DataBindings.Clear();
-					control.DataBindings.Add("Text", _customers, "Customers." + control.Name.Substring(2));
+					control.DataBindings.Add("Text", _customers, "Customers." + control.Name.Substring(2), false, DataSourceUpdateMode.OnPropertyChanged);
 				}
 			}
 			epErrors.SetError(tbCustomerID, "");

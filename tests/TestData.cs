@@ -58,13 +58,18 @@ INSERT INTO EmployeeTerritories VALUES (1, '01581'), (2, '98004');";
 			}
 		}
 
-		protected static T Find<T>(Control form, string name) where T : Control
+		internal static T Find<T>(Control form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];
 		}
 
+		internal static string StatusText(Form form)
+		{
+			return Find<StatusBar>(form, "sbStatus").Panels[0].Text;
+		}
+
 		// The File menu item of a form with the given text
-		protected static MenuItem FileMenu(Form form, string text)
+		internal static MenuItem FileMenu(Form form, string text)
 		{
 			foreach (MenuItem item in form.Menu.MenuItems[0].MenuItems)
 			{
