@@ -167,7 +167,7 @@ namespace Northwind
 			this.miFile.MenuItems.Add(2, this.miFSave);
 			this.miFOpen.Click += new System.EventHandler(this.miFOpen_Click);
 			this.miFNew.Click += new System.EventHandler(this.miFNew_Click);
-			this.ClientSize = new System.Drawing.Size(352, 262);
+			this.ClientSize = new System.Drawing.Size(368, 262);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
 																		  this.tbCustomerID,
 																		  this.lblCustomerID,
@@ -205,8 +205,6 @@ namespace Northwind
 					control.DataBindings.Add("Text", _customers, "Customers." + control.Name.Substring(2), false, DataSourceUpdateMode.OnPropertyChanged);
 				}
 			}
-			epErrors.SetError(tbCustomerID, "");
-			epErrors.SetError(tbCompanyName, "");
 		}
 
 		private void miFOpen_Click(object sender, System.EventArgs e)

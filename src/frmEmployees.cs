@@ -53,6 +53,7 @@ namespace Northwind
 			this.miFNew.Click += new System.EventHandler(this.miFNew_Click);
 			this.Controls.Add(this.dgEmployees);
 			this.Controls.SetChildIndex(this.dgEmployees, 0);
+			this.ClientSize = new System.Drawing.Size(480, 300);
 			this.Name = "frmEmployees";
 			this.Text = "Employees";
 			this.Load += new System.EventHandler(this.miFOpen_Click);
@@ -87,6 +88,8 @@ namespace Northwind
 		{
 			try
 			{
+				// Selecting the current row ends the edit of its cell, so that a value still being typed is saved too.
+				dgEmployees.Select(dgEmployees.CurrentRowIndex);
 				this.BindingContext[_employees, "Employees"].EndCurrentEdit();
 				NorthwindBusinessLogicFacade businessFacade = new NorthwindBusinessLogicFacade();
 				businessFacade.UpdateEmployees(_employees);

@@ -85,6 +85,7 @@ namespace Northwind
 			// 
 			// mcDate
 			// 
+			this.mcDate.Font = new System.Drawing.Font("Arial", 8F);
 			this.mcDate.Location = new System.Drawing.Point(8, 88);
 			this.mcDate.MaxSelectionCount = 1;
 			this.mcDate.Name = "mcDate";

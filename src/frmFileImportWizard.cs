@@ -23,6 +23,8 @@ namespace Northwind
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// Starts empty, with the grid bound: Mono's DataGrid fails when an unbound one loses the focus.
+			miFNew_Click(this, EventArgs.Empty);
 		}
 
 		#region Windows Form Designer generated code
@@ -43,7 +45,6 @@ namespace Northwind
 			this.dgImport.DataMember = "";
 			this.dgImport.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.dgImport.Name = "dgImport";
-			this.dgImport.ReadOnly = true;
 			this.dgImport.TabIndex = 2;
 			// 
 			// btnImport
@@ -121,14 +122,14 @@ namespace Northwind
 
 		private void miFNew_Click(object sender, System.EventArgs e)
 		{
-			_import = null;
-			dgImport.SetDataBinding(null, "");
+			_import = new dsCustomers();
+			dgImport.SetDataBinding(_import, "Customers");
 			SetStatusText();
 		}
 
 		private void btnImport_Click(object sender, System.EventArgs e)
 		{
-			if (_import == null || _import.Customers.Count == 0)
+			if (_import.Customers.Count == 0)
 			{
 				SetStatusText("Open a file to import first");
 				return;

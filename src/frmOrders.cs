@@ -42,7 +42,7 @@ namespace Northwind
 			this.dgOrders.DataMember = "";
 			this.dgOrders.Dock = System.Windows.Forms.DockStyle.Top;
 			this.dgOrders.Name = "dgOrders";
-			this.dgOrders.Size = new System.Drawing.Size(542, 200);
+			this.dgOrders.Size = new System.Drawing.Size(542, 150);
 			this.dgOrders.TabIndex = 2;
 			// 
 			// dgOrderDetails
@@ -68,6 +68,7 @@ namespace Northwind
 			this.Controls.Add(this.dgOrderDetails);
 			this.Controls.SetChildIndex(this.dgOrders, 0);
 			this.Controls.SetChildIndex(this.dgOrderDetails, 0);
+			this.ClientSize = new System.Drawing.Size(542, 360);
 			this.Name = "frmOrders";
 			this.Text = "Orders";
 			this.Load += new System.EventHandler(this.miFOpen_Click);
@@ -105,6 +106,9 @@ namespace Northwind
 		{
 			try
 			{
+				// Selecting the current row ends the edit of its cell, so that a value still being typed is saved too.
+				dgOrders.Select(dgOrders.CurrentRowIndex);
+				dgOrderDetails.Select(dgOrderDetails.CurrentRowIndex);
 				this.BindingContext[_orders, "Orders"].EndCurrentEdit();
 				this.BindingContext[_orders, "Orders.OrdersOrderDetails"].EndCurrentEdit();
 				NorthwindBusinessLogicFacade businessFacade = new NorthwindBusinessLogicFacade();

@@ -53,6 +53,7 @@ namespace Northwind
 			this.miFNew.Click += new System.EventHandler(this.miFNew_Click);
 			this.Controls.Add(this.dgProducts);
 			this.Controls.SetChildIndex(this.dgProducts, 0);
+			this.ClientSize = new System.Drawing.Size(480, 300);
 			this.Name = "frmProducts";
 			this.Text = "Products";
 			this.Load += new System.EventHandler(this.miFOpen_Click);
@@ -87,6 +88,8 @@ namespace Northwind
 		{
 			try
 			{
+				// Selecting the current row ends the edit of its cell, so that a value still being typed is saved too.
+				dgProducts.Select(dgProducts.CurrentRowIndex);
 				this.BindingContext[_products, "Products"].EndCurrentEdit();
 				NorthwindBusinessLogicFacade businessFacade = new NorthwindBusinessLogicFacade();
 				businessFacade.UpdateProducts(_products);
