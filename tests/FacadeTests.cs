@@ -1,6 +1,8 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using Microsoft.ApplicationBlocks.SmartClient.Offline;
 using Northwind.NorthwindBusinessLogicLayer;
@@ -93,12 +95,13 @@ namespace Northwind.Tests
 		public void OfflineAnswersFromTheCacheWithTheOnlineValues()
 		{
 			Offline.Stop();
+			File.Delete(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "OfflineCache.bin"));
+			Assert.False(facade.IsCacheAvailable());
 			facade.RefreshCache();
 			for (int wait = 0; wait < 100 && !facade.IsCacheAvailable(); wait++)
 			{
 				Thread.Sleep(100);
 			}
-			Thread.Sleep(500);
 			Offline.GoOffline();
 			try
 			{
