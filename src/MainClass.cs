@@ -11,6 +11,7 @@ namespace Northwind
     private static AutoUpdate _autoUpdate = null; 
    
     // Application entry point (Main) 
+    [STAThread]
     public static void Main()  
     { 
       try 

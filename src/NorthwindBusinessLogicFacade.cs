@@ -469,7 +469,7 @@ namespace Northwind
  
       public void Dispose() 
       { 
-        Dispose(false); 
+        Dispose(true); 
         GC.SuppressFinalize(this); 
       } 
  

@@ -555,10 +555,11 @@ namespace Northwind
       IsolatedStorageFile isoStorageFile = IsolatedStorageFile.GetStore(IsolatedStorageScope.Machine | IsolatedStorageScope.Assembly, null, null);
       IsolatedStorageFileStream settingsFile = new IsolatedStorageFileStream("Settings.isf", System.IO.FileMode.Create, isoStorageFile);
       BinaryWriter writer = new BinaryWriter(settingsFile);
-      writer.Write(this.Size.Width);
-      writer.Write(this.Size.Height);
-      writer.Write(this.Location.X);
-      writer.Write(this.Location.Y);
+      Rectangle bounds = this.WindowState == FormWindowState.Normal ? this.Bounds : this.RestoreBounds;
+      writer.Write(bounds.Width);
+      writer.Write(bounds.Height);
+      writer.Write(bounds.X);
+      writer.Write(bounds.Y);
       writer.Flush();
       if(settingsFile != null)
         settingsFile.Close();

@@ -95,7 +95,7 @@ namespace Northwind.Tests
 		public void OfflineAnswersFromTheCacheWithTheOnlineValues()
 		{
 			Offline.Stop();
-			File.Delete(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "OfflineCache.bin"));
+			DeleteCacheFile();
 			Assert.False(facade.IsCacheAvailable());
 			facade.RefreshCache();
 			for (int wait = 0; wait < 100 && !facade.IsCacheAvailable(); wait++)
@@ -117,6 +117,31 @@ namespace Northwind.Tests
 			{
 				Offline.GoOnline();
 			}
+		}
+
+		[Fact]
+		public void DisposingSavesWhatWasReadOnlineForOfflineUse()
+		{
+			DeleteCacheFile();
+			facade.RetrieveCustomers();
+			facade.Dispose();
+			Offline.GoOffline();
+			try
+			{
+				Assert.Equal(3, new NorthwindBusinessLogicFacade().RetrieveCustomers().Customers.Count);
+			}
+			finally
+			{
+				Offline.GoOnline();
+			}
+		}
+
+		// Facades left to the finalizer save their caches too, so they are finalized before the file goes.
+		private static void DeleteCacheFile()
+		{
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+			File.Delete(Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "OfflineCache.bin"));
 		}
 	}
 }
