@@ -10,7 +10,7 @@ namespace Northwind
 		private System.Windows.Forms.Label lblIn;
 		private System.Windows.Forms.TextBox tbOrderCount;
 		private System.Windows.Forms.TextBox tbCustomerCount;
-		private System.Windows.Forms.TextBox tbCountyCount;
+		private System.Windows.Forms.TextBox tbCountryCount;
 		private System.Windows.Forms.Label lblCountries;
 		private System.Windows.Forms.Label lblOnlineStatus;
 		private System.Windows.Forms.ComboBox cboOnlineStatus;
@@ -56,7 +56,7 @@ namespace Northwind
 			this.lblCustomers = new System.Windows.Forms.Label();
 			this.tbCustomerCount = new System.Windows.Forms.TextBox();
 			this.lblIn = new System.Windows.Forms.Label();
-			this.tbCountyCount = new System.Windows.Forms.TextBox();
+			this.tbCountryCount = new System.Windows.Forms.TextBox();
 			this.lblCountries = new System.Windows.Forms.Label();
 			this.lblOnlineStatus = new System.Windows.Forms.Label();
 			this.cboOnlineStatus = new System.Windows.Forms.ComboBox();
@@ -104,14 +104,14 @@ namespace Northwind
 			this.lblIn.TabIndex = 4;
 			this.lblIn.Text = "In:";
 			// 
-			// tbCountyCount
+			// tbCountryCount
 			// 
-			this.tbCountyCount.Location = new System.Drawing.Point(256, 1);
-			this.tbCountyCount.Name = "tbCountyCount";
-			this.tbCountyCount.ReadOnly = true;
-			this.tbCountyCount.Size = new System.Drawing.Size(40, 20);
-			this.tbCountyCount.TabIndex = 5;
-			this.tbCountyCount.Text = "";
+			this.tbCountryCount.Location = new System.Drawing.Point(256, 1);
+			this.tbCountryCount.Name = "tbCountryCount";
+			this.tbCountryCount.ReadOnly = true;
+			this.tbCountryCount.Size = new System.Drawing.Size(40, 20);
+			this.tbCountryCount.TabIndex = 5;
+			this.tbCountryCount.Text = "";
 			// 
 			// lblCountries
 			// 
@@ -150,7 +150,7 @@ namespace Northwind
 																		  this.cboOnlineStatus,
 																		  this.lblOnlineStatus,
 																		  this.lblCountries,
-																		  this.tbCountyCount,
+																		  this.tbCountryCount,
 																		  this.tbCustomerCount,
 																		  this.tbOrderCount,
 																		  this.lblIn,
@@ -186,7 +186,7 @@ namespace Northwind
 					// Fill the controls on the form with all the dash board info.
 					tbOrderCount.Text = businessFacade.RetrieveOrderCount().ToString();
 					tbCustomerCount.Text = businessFacade.RetrieveCustomerCount().ToString();
-					tbCountyCount.Text = businessFacade.RetrieveCustomerCountryList().Count.ToString();
+					tbCountryCount.Text = businessFacade.RetrieveCustomerCountryList().Count.ToString();
 
 					businessFacade.RefreshCache();
 				}

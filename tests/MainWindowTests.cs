@@ -73,7 +73,7 @@ namespace Northwind.Tests
 			{
 				dashBoard.Show();
 				Assert.Equal("3", Find<TextBox>(dashBoard, "tbOrderCount").Text);
-				Assert.Equal("2", Find<TextBox>(dashBoard, "tbCountyCount").Text);
+				Assert.Equal("2", Find<TextBox>(dashBoard, "tbCountryCount").Text);
 				ComboBox onlineStatus = Find<ComboBox>(dashBoard, "cboOnlineStatus");
 				Assert.Equal("Online", onlineStatus.Text);
 				onlineStatus.Text = "Offline";
