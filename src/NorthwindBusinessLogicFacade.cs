@@ -318,9 +318,8 @@ namespace Northwind
       } 
       catch (Exception ex) 
       { 
-        ThreadExceptionEventHandler ptr = new ThreadExceptionEventHandler(MainClass.MainUIThreadExceptionHandler); 
-        AsyncCallback pfnCallback = null; 
-        ptr.BeginInvoke(this, new System.Threading.ThreadExceptionEventArgs(ex), pfnCallback, null); 
+        ThreadExceptionEventHandler exceptionHandler = new ThreadExceptionEventHandler(MainClass.MainUIThreadExceptionHandler); 
+        exceptionHandler.BeginInvoke(this, new System.Threading.ThreadExceptionEventArgs(ex), null, null); 
       } 
     } 
  
