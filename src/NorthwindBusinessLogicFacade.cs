@@ -390,17 +390,21 @@ namespace Northwind
         return(_Cache.Contains(Key)); 
       }
 
+      // The refresh thread adds while the facade's owner may be saving the cache on its own thread.
       public void Add(string Key, object Item) 
       { 
-        if(Contains(Key)) 
+        lock(_locker) 
         { 
-          this.UpdateItem(Key, Item); 
+          if(Contains(Key)) 
+          { 
+            this.UpdateItem(Key, Item); 
+          } 
+          else 
+          { 
+            _Cache.Add(Key, Item); 
+          } 
+          _isDirty = true; 
         } 
-        else 
-        { 
-          _Cache.Add(Key, Item); 
-        } 
-        _isDirty = true; 
       }
 
       public object this[string Key] 
@@ -480,8 +484,11 @@ namespace Northwind
           { 
             if(_Cache.Count > 0) 
             { 
-              this.CommitCache(); 
-              _Cache.Clear(); 
+              lock(_locker) 
+              { 
+                this.CommitCache(); 
+                _Cache.Clear(); 
+              } 
             } 
             else 
             { 
